@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Plain record for one database row; it is built with new rather than AddComponent, so it never
+/// sits on a GameObject.
+/// </summary>
+public class Highscore : MonoBehaviour {
+
+		public int ID {
+			get;
+			set;
+		}
+
+		public string PlayerName {
+			get;
+			set;
+		}
+
+		public float Score {
+			get;
+			set;
+		}
+
+		public float _Time {
+			get;
+			set;
+		}
+}

@@ -21,7 +21,7 @@ public class PickUpController : MonoBehaviour {
      private int counter;
      public Camera minimap;
      public Collider myCollider;
-     private GameObject[] pickupArray;
+     private ArrayList pickupArray;
      public static float lvl1_score;
      public static float lvl2_score;
      public static float lvl3_score;
@@ -55,7 +55,7 @@ public class PickUpController : MonoBehaviour {
          posY=Screen.height/2;
 
          //setup counter
-         pickupArray=GameObject.FindGameObjectsWithTag("CommonPickUps");
+         pickupArray=new ArrayList(GameObject.FindGameObjectsWithTag("CommonPickUps"));
          // timer is overwritten with Time.time each frame, which counts from app start, so the
          // reset here has no lasting effect.
          timer=0;
@@ -68,7 +68,7 @@ public class PickUpController : MonoBehaviour {
 
 		 // counter starts at the number of tagged pickups in the scene and must reach 0 before the
 		 // exit accepts the player.
-		 counter=pickupArray.Length;
+		 counter=pickupArray.Count;
 
 		StartCoroutine(TwoMinuteTimer());
 

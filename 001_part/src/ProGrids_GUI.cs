@@ -158,9 +158,9 @@ public class ProGrids_GUI : ProGrids_Base {
                 gridSnapSize_Local = proGrids.gridSnapSize_Factored;
                 
                 if(Selection.transforms.Length > 0)
-					FindNearestSnapPos(Selection.transforms[0].position);
+					nearestSnapPos = FindNearestSnapPos(Selection.transforms[0].position);
 				else
-					FindNearestSnapPos(new Vector3(0.0f, 0.0f, 0.0f));
+					nearestSnapPos = FindNearestSnapPos(new Vector3(0.0f, 0.0f, 0.0f));
 
                 proGrids.gridCenterPos = nearestSnapPos;
                 // Update Objects in Scene

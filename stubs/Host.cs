@@ -32,6 +32,7 @@ namespace UnityEngine
 		static List<System.Type> types;
 		static int frames;
 		static Editor inspector;
+		static GameObject mover, target;
 
 		/// <summary>
 		/// Starts anew in edit mode with an empty scene; builder makes the objects of a level.
@@ -81,7 +82,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// One frame: Start, Update and coroutines in play mode (window Update outside it), one GUI
+		/// One frame: Start, a walk, Update and coroutines in play mode (window Update outside it), one GUI
 		/// pass, the scene view's gizmos, then a requested level is loaded.
 		/// </summary>
 		public static void Frame()
@@ -96,6 +97,9 @@ namespace UnityEngine
 						c.started = true;
 						Send(c, "Start");
 					}
+				if(target)
+					Walk();
+				target = null;
 				foreach(Component c in live)
 					Send(c, "Update");
 				foreach(Routine r in routines.ToArray())
@@ -182,10 +186,16 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// The mover walks into the target: a solid collider blocks it; else it arrives and, at a
-		/// trigger, its scripts get OnTriggerEnter.
+		/// In the next frame, after Start, the mover walks into the target: a solid collider blocks
+		/// it; else it arrives and, at a trigger, its scripts get OnTriggerEnter.
 		/// </summary>
-		public static void Touch(GameObject mover, GameObject target)
+		public static void Touch(GameObject by, GameObject what)
+		{
+			mover = by;
+			target = what;
+		}
+
+		static void Walk()
 		{
 			Collider c = target.GetComponent<Collider>();
 			if(c && !c.isTrigger)

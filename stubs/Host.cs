@@ -82,11 +82,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// One frame: Start, a walk, Update and coroutines in play mode (window Update outside it), one GUI
-		/// pass, the scene view's gizmos, then a requested level is loaded.
+		/// One frame: Start, a walk, Update and coroutines in play mode (window Update outside it), one
+		/// GUI pass, the scene view's gizmos, then a requested level is loaded.
 		/// </summary>
 		public static void Frame()
 		{
+			// Counted in frames of FrameTime, so that the times print as tenths.
 			Time.time = ++frames / 10f;
 			if(Application.isPlaying)
 			{

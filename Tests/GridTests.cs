@@ -71,15 +71,18 @@ public class GridTests : ExampleTest
 	public void SizeAndUnitsSetTheFactoredSizeClampedAndCentreTheGrid()
 	{
 		Run(Open, "cube A 1.3 0 0", "select A", "set Popup ft", "set FloatField 2");
-		Assert.Equal(0.61f, Grid().gridSnapSize_Factored);
-		Assert.Equal(new Vector3(1.22f, 0, 0), Grid().gridCenterPos);
+		Assert.Equal(0.6096f, Grid().gridSnapSize_Factored);
+		Assert.Equal(new Vector3(1.2192f, 0, 0), Grid().gridCenterPos);
 		Run("drag A 1 0 0");
-		Assert.Equal(1.22f, Position("A").x);
+		Assert.Equal(1.2192f, Position("A").x);
 
 		Run("set FloatField 200");
 		Assert.Equal(100, Grid().gridSnapSize_Base);
 		Run("set FloatField 0.001");
 		Assert.Equal(0.01f, Grid().gridSnapSize_Base);
+		// 0.01 in is 0.000254 m, which still snaps.
+		Run("set Popup in", "drag A 1.1 0 0");
+		Assert.Equal(1.1f, Position("A").x, 0.0003f);
 	}
 
 	[Fact]

@@ -84,7 +84,7 @@ public class ProGrids_Base : EditorWindow {
 		
 		if(grid == null)
 		{
-			grid = (GameObject)GameObject.Instantiate(Resources.LoadAssetAtPath("Assets/evmeto/ProGrids/_grid.prefab", typeof(Texture2D)), 
+			grid = (GameObject)GameObject.Instantiate(Resources.LoadAssetAtPath("Assets/evmeto/ProGrids/_grid.prefab", typeof(GameObject)), 
 				new Vector3(-1.0f, 0.0f, 0.0f), 
 				Quaternion.identity);
 				
@@ -147,9 +147,9 @@ public class ProGrids_Base : EditorWindow {
 
 		for(int i = 0; i < Selection.transforms.Length; i++)
 		{
-			if(Selection.gameObjects[i].GetComponent<MeshFilter>() && Selection.transforms[i] != lastActiveTransform)
+			if(Selection.transforms[i].GetComponent<MeshFilter>() && Selection.transforms[i] != lastActiveTransform)
 			{
-				Mesh m = Selection.gameObjects[i].GetComponent<MeshFilter>().sharedMesh;
+				Mesh m = Selection.transforms[i].GetComponent<MeshFilter>().sharedMesh;
 
 				// Objects whose shared mesh is named "DecalMeshObject" are left where they are.
 				if(m && m.name.Equals("DecalMeshObject"))
@@ -162,7 +162,7 @@ public class ProGrids_Base : EditorWindow {
 		}
 		
 		// Storing the new position stops Update from snapping again until the next drag.
-		activeTransformPos = Selection.activeTransform.position;
+		activeTransformPos = lastActiveTransform.position;
 	}
 	
 	/// <summary>

@@ -152,7 +152,7 @@ public class ProGrids_GUI : ProGrids_Base {
 			if(EditorGUI.EndChangeCheck()) 
             {
             	// Grid Polish - Used to be slider snapping here.
-            	proGrids.gridSnapSize_Factored = (Mathf.Round(proGrids.gridSnapSize_Base * gridUnitsFactors[proGrids.gridUnitsIndex ] * 1000)) / 1000;
+            	proGrids.gridSnapSize_Factored = (Mathf.Round(proGrids.gridSnapSize_Base * gridUnitsFactors[proGrids.gridUnitsIndex ] * 100000)) / 100000;
             	
                 // Resize Grid
                 gridSnapSize_Local = proGrids.gridSnapSize_Factored;

@@ -25,14 +25,15 @@ public class HighscoreTests : ExampleTest
 		Assert.Equal(4, Application.loadedLevel);
 		Assert.Contains("Name: Ann\nTotal Score: 3\nLevel 1 Score: 3\nLevel 2 Score: 0\nLevel 3 Score: 0\nTotal Time: " + PickUpController.timer + "\n", shown);
 
-		shown = Run("key Space", "show");
+		// A second press while the message shows saves no second row.
+		shown = Run("key Space", "key Space", "show");
 		Assert.Contains("-- game view --\nSaving Scores...\n-- objects --", shown);
 		MySqlDataReader row = new MySqlCommand("SELECT PlayerName, Score, Time FROM Highscores", db).ExecuteReader();
 		Assert.True(row.Read());
 		Assert.Equal(new object[] { "Ann", 3f, PickUpController.timer }, new object[] { row.GetString(0), row.GetFloat(1), row.GetFloat(2) });
 		Assert.False(row.Read());
 
-		Run("wait 3.8");
+		Run("wait 3.7");
 		Assert.Equal(4, Application.loadedLevel);
 		Run("wait 0.2");
 		Assert.Equal(0, Application.loadedLevel);

@@ -11,9 +11,10 @@ namespace UnityEngine
 		public bool destroyed;
 
 		/// <summary>
-		/// A destroyed object reads as null, as in Unity.
+		/// A destroyed object, or a component made with new and on no GameObject, reads as null, as in
+		/// Unity.
 		/// </summary>
-		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
+		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed && !(o is Component c && ReferenceEquals(c.gameObject, null)); }
 		public static bool operator ==(Object a, Object b) { return a ? ReferenceEquals(a, b) : !b; }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object o) { return this == o as Object; }

@@ -14,7 +14,7 @@ public class DBInteractions : MonoBehaviour {
 	}
 
      /// <summary>
-     /// Opens the shared connection, inserts one row and leaves the connection open; any failure is
+     /// Opens the shared connection, inserts one row and closes the connection; any failure is
      /// swallowed, so nothing tells the caller whether the row was saved.
      /// </summary>
      public void Submit_Scores(string _playerName, float _score, float _time)
@@ -35,6 +35,9 @@ public class DBInteractions : MonoBehaviour {
      	     command.ExecuteNonQuery();
      	 }
      	 catch{
+     	 }
+     	 finally{
+     	 	 connection.Close();
      	 }
      	
      }

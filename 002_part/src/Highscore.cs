@@ -4,7 +4,7 @@ using UnityEngine;
 /// Plain record for one database row; it is built with new rather than AddComponent, so it never
 /// sits on a GameObject.
 /// </summary>
-public class Highscore : MonoBehaviour {
+public class Highscore {
 
 		public int ID {
 			get;

@@ -85,6 +85,9 @@ public class LoadScoreBoard : MonoBehaviour {
          }
          catch{
          }
+         finally{
+          connection2.Close();
+         }
      }
 
      void  OnGUI() {

@@ -46,9 +46,8 @@ public class SubmitScore : MonoBehaviour {
 	 TotalTime.guiText.text="Total Time: "+tTime;
 
 
-     // Each Space press inserts another row and starts another message coroutine, since nothing
-     // blocks a repeat.
-     if(Input.GetKeyDown(KeyCode.Space))
+     // Space is ignored while the saving message shows, so one visit inserts one row.
+     if(Input.GetKeyDown(KeyCode.Space) && !guiText.enabled)
      {
      	 string _name=name;
      	 float _score=t_score;

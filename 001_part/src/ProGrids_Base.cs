@@ -171,13 +171,11 @@ public class ProGrids_Base : EditorWindow {
 	/// </summary>
 	public virtual Vector3 FindNearestSnapPos(Vector3 v3)
 	{
-		Vector3 ret = new Vector3(
+		return new Vector3(
 			gridSnapSize_Local * Mathf.Round( (v3.x) / gridSnapSize_Local),
 			gridSnapSize_Local * Mathf.Round( (v3.y) / gridSnapSize_Local),
 			gridSnapSize_Local * Mathf.Round( (v3.z) / gridSnapSize_Local)
 		);
-
-		return ret;
 	}
 	
 	public virtual void BuildOffsetArray()
@@ -197,11 +195,6 @@ public class ProGrids_Base : EditorWindow {
 	{
 		// Setup for snap
 		activeTransform 	= Selection.activeTransform;
-		
-		if(activeTransform)
-		{
-			Vector3 curPos 	= activeTransform.position;
-		}
 	}
 	
 	public virtual void SnapSelectedObjects()
@@ -216,33 +209,33 @@ public class ProGrids_Base : EditorWindow {
 	/// </summary>
 	public virtual void UndoSpecial()
 	{
-		bool x = false;
+		bool snapWasOn = false;
 
 		if(proGrids.snapToGrid)
 		{
 			proGrids.snapToGrid = false;
-			x = true;
+			snapWasOn = true;
 		}
 		
 		Undo.PerformUndo();
 		
-		if(x)
+		if(snapWasOn)
 			proGrids.snapToGrid = true;
 	}
 	
 	public virtual void RedoSpecial()
 	{
-		bool x = false;
+		bool snapWasOn = false;
 		
 		if(proGrids.snapToGrid)
 		{
 			proGrids.snapToGrid = false;
-			x = true;
+			snapWasOn = true;
 		}
 		
 		Undo.PerformRedo();
 		
-		if(x)
+		if(snapWasOn)
 			proGrids.snapToGrid = true;
 	}
 	

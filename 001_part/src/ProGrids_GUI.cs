@@ -42,13 +42,13 @@ public class ProGrids_GUI : ProGrids_Base {
 		}
 		else
 		{
-			GameObject gridPrefab = (GameObject)Instantiate(Resources.LoadAssetAtPath("Assets/evmeto/ProGrids/_grid.prefab", typeof(GameObject)), 
+			GameObject grid = (GameObject)Instantiate(Resources.LoadAssetAtPath("Assets/evmeto/ProGrids/_grid.prefab", typeof(GameObject)), 
 				new Vector3(-1.0f, 0.0f, 0.0f), 
 				Quaternion.identity);
 				
-			gridPrefab.name = "_grid";
+			grid.name = "_grid";
 			
-			proGrids = (ProGrids)gridPrefab.GetComponent(typeof(ProGrids));
+			proGrids = (ProGrids)grid.GetComponent(typeof(ProGrids));
 			SyncToLocalGrid();
 			
 		}

@@ -28,9 +28,9 @@ public class DBInteractions : MonoBehaviour {
      		 // statement.
      		 string statement="INSERT into Highscores(PlayerName,Score,Time) VALUES (?playerName,?score,?time)";
      	     command = new MySqlCommand(statement,connection);
-     	     MySqlParameter _name=command.Parameters.AddWithValue("?playerName",_playerName);
-     	     MySqlParameter _s=command.Parameters.AddWithValue("?score",_score);
-     	     MySqlParameter _t=command.Parameters.AddWithValue("?time",_time);
+     	     command.Parameters.AddWithValue("?playerName",_playerName);
+     	     command.Parameters.AddWithValue("?score",_score);
+     	     command.Parameters.AddWithValue("?time",_time);
 
      	     command.ExecuteNonQuery();
      	 }

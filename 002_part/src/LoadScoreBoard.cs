@@ -9,16 +9,12 @@ public class LoadScoreBoard : MonoBehaviour {
 
      public float centerWidth;
      public float centerHeight;
-     private MySqlConnection connection2 = new MySqlConnection();
+     private MySqlConnection connection = new MySqlConnection();
      public Vector2 scrollPosition = Vector2.zero;
-     private MySqlCommand command2;
+     private MySqlCommand command;
      private MySqlDataReader dataReader;
      private Highscore[] scoreList;
      private GUIStyle style = new GUIStyle();
-     private int topID;
-     private string topPlayerName;
-     private float topScore;
-     private float topTime;
      public GUISkin skin;
      public DBInteractions _dbInteract;
      private string connectionStr;//connection string for the database
@@ -53,13 +49,13 @@ public class LoadScoreBoard : MonoBehaviour {
      public void GetHighScores()
      {
          try{
-          connection2.ConnectionString=connectionStr;
-          connection2.Open();
+          connection.ConnectionString=connectionStr;
+          connection.Open();
 
           // Lowest time ranks first, and score only breaks ties between equal times.
           string statement="SELECT * FROM highscores ORDER BY Time ASC, Score DESC LIMIT 5 OFFSET 0;";
-          command2 = new MySqlCommand(statement,connection2);
-          dataReader= command2.ExecuteReader();
+          command = new MySqlCommand(statement,connection);
+          dataReader= command.ExecuteReader();
           
           int _ctr=0;
           // _ctr cannot pass 4 because the query returns at most five rows.
@@ -67,16 +63,11 @@ public class LoadScoreBoard : MonoBehaviour {
 		         
 		         // Values go through ToString and Parse, so the parse follows the current
 		         // culture's number format.
-		         topID=int.Parse(dataReader["ID"].ToString());
-		         topPlayerName=dataReader["PlayerName"].ToString();
-		         topScore=float.Parse(dataReader["Score"].ToString());
-		         topTime=float.Parse(dataReader["Time"].ToString());
-		         
 		         Highscore hs = new Highscore();
-		         hs.ID=topID;
-		         hs.PlayerName=topPlayerName;
-		         hs.Score=topScore;
-		         hs._Time=topTime;
+		         hs.ID=int.Parse(dataReader["ID"].ToString());
+		         hs.PlayerName=dataReader["PlayerName"].ToString();
+		         hs.Score=float.Parse(dataReader["Score"].ToString());
+		         hs._Time=float.Parse(dataReader["Time"].ToString());
 		      
 		        scoreList[_ctr]=hs;
 		        _ctr++;
@@ -86,7 +77,7 @@ public class LoadScoreBoard : MonoBehaviour {
          catch{
          }
          finally{
-          connection2.Close();
+          connection.Close();
          }
      }
 
@@ -116,7 +107,7 @@ public class LoadScoreBoard : MonoBehaviour {
                 	  	continue;
                 	  }
                 	  GUI.Label(new Rect(0, _rowCtr, 100, 25),h.ID.ToString());
-                	  GUI.Label(new Rect(25, _rowCtr, 100, 25),h.PlayerName.ToString());
+                	  GUI.Label(new Rect(25, _rowCtr, 100, 25),h.PlayerName);
                 	  GUI.Label(new Rect(150, _rowCtr, 100, 25),h.Score.ToString());
                 	  GUI.Label(new Rect(240, _rowCtr,100, 25),h._Time.ToString());
                 	  _rowCtr+=20;

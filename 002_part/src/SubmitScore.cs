@@ -49,11 +49,7 @@ public class SubmitScore : MonoBehaviour {
      // Space is ignored while the saving message shows, so one visit inserts one row.
      if(Input.GetKeyDown(KeyCode.Space) && !guiText.enabled)
      {
-     	 string _name=name;
-     	 float _score=t_score;
-     	 float _time=tTime;
-     		   
-     		 _dbInteract.Submit_Scores(_name,_score,_time);
+     		 _dbInteract.Submit_Scores(name,t_score,tTime);
      		 StartCoroutine(ShowMessage("Saving Scores...",4));
 
      }

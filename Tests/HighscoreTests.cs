@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The submit screen and the board against the real server that 002_part/db/mariadb.sh starts, from
+/// The submit screen and the board against the real server that db/mariadb.sh starts, from
 /// an empty table.
 /// </summary>
 public class HighscoreTests : ExampleTest
